@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BgScroller : MonoBehaviour
+{
+	public static float bgsped;
+}

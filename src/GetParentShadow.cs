@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GetParentShadow : MonoBehaviour
+{
+	public void updateSprite(Sprite sprite)
+	{
+		GetComponent<SpriteRenderer>().sprite = sprite;
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MySelectionController : MonoBehaviour
+{
+	public const string NO_CHANCE_LEFT = "NO_CHANCE_LEFT";
+}
