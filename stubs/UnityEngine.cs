@@ -57,7 +57,7 @@ namespace UnityEngine
 		{
 			List<GameObject> scene = GameObject.scene;
 			List<MonoBehaviour> behaviours = scene.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
-			foreach (MonoBehaviour b in behaviours.Where(b => !b.started).ToList()) { b.started = true; b.Call("Start"); }
+			foreach (MonoBehaviour b in behaviours.Where(b => !b.started)) { b.started = true; b.Call("Start"); }
 			foreach (MonoBehaviour b in behaviours) if (scene == GameObject.scene) b.Call("Update");
 			foreach (MonoBehaviour b in behaviours) if (scene == GameObject.scene) b.Resume();
 			Time.time += Time.deltaTime;
