@@ -28,8 +28,10 @@ public class Plyer_Control : MonoBehaviour
 
     void Start()
     {
-        // turnSpeed is static and outlives scene loads, so each scene starts again from 6.
+        // turnSpeed and the direction flags are static and outlive scene loads, so each scene starts again from 6, moving up.
         turnSpeed = 6;
+        TriggerUp = true;
+        TriggerRight = false;
         int carNumber = PlayerPrefs.GetInt("CarSelect");
         Car.GetComponent<SpriteRenderer>().sprite = GameObject.FindGameObjectWithTag("car_selected").GetComponent<SpriteRenderer>().sprite;
         shadow.GetComponent<GetParentShadow>().updateSprite(Car.GetComponent<SpriteRenderer>().sprite);

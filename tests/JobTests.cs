@@ -7,8 +7,7 @@ public class JobTests
 	public JobTests()
 	{
 		PlayerPrefs.DeleteAll();
-		Plyer_Control.TriggerUp = true;
-		Plyer_Control.TriggerRight = Plyer_Control.IsbuttonTouch = PathDynamic.ispower = PathDynamic.ispowerBolt = false;
+		Plyer_Control.IsbuttonTouch = PathDynamic.ispower = PathDynamic.ispowerBolt = false;
 		BgScroller.bgsped = 0;
 	}
 
@@ -81,6 +80,10 @@ public class JobTests
 		Assert.False(player.thumb.activeSelf || player.tapToTurn.activeSelf || player.Awesome.activeSelf || player.gotIt.activeSelf);
 		Scenes.Tap(100);
 		Assert.Equal(("$2", new Vector2(0, 6)), (Score(player), Velocity(player)));
+		Scenes.Tap(100);
+		player = Scenes.Game("Game");
+		Scenes.Tap(100);
+		Assert.Equal(("$0", new Vector2(0, 6)), (Score(player), Velocity(player)));
 	}
 
 	[Fact]
