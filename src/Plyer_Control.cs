@@ -32,7 +32,6 @@ public class Plyer_Control : MonoBehaviour
         turnSpeed = 6;
         TriggerUp = true;
         TriggerRight = false;
-        int carNumber = PlayerPrefs.GetInt("CarSelect");
         Car.GetComponent<SpriteRenderer>().sprite = GameObject.FindGameObjectWithTag("car_selected").GetComponent<SpriteRenderer>().sprite;
         shadow.GetComponent<GetParentShadow>().updateSprite(Car.GetComponent<SpriteRenderer>().sprite);
 
@@ -76,7 +75,6 @@ public class Plyer_Control : MonoBehaviour
                         // on a 1920-pixel-high screen only touches below y = 1440 count.
                         if (Input.GetTouch(0).position.y < Screen.height * 3 / 4)
                         {
-                            int isSound = PlayerPrefs.GetInt("IsSound");
                             if (!PathDynamic.ispower && !PathDynamic.ispowerBolt)
                             {
                                 turnSpeed = turnSpeed;
@@ -119,7 +117,6 @@ public class Plyer_Control : MonoBehaviour
                     {
                         if (Input.GetTouch(0).position.y < Screen.height * 3 / 4)
                         {
-                            int isSound = PlayerPrefs.GetInt("IsSound");
                             if (!PathDynamic.ispower && !PathDynamic.ispowerBolt)
                             {
                                 BgScroller.bgsped = turnSpeed;
