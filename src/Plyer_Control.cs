@@ -77,7 +77,6 @@ public class Plyer_Control : MonoBehaviour
                         {
                             if (!PathDynamic.ispower && !PathDynamic.ispowerBolt)
                             {
-                                turnSpeed = turnSpeed;
                                 BgScroller.bgsped = turnSpeed;
                             }
 
@@ -120,7 +119,6 @@ public class Plyer_Control : MonoBehaviour
                             if (!PathDynamic.ispower && !PathDynamic.ispowerBolt)
                             {
                                 BgScroller.bgsped = turnSpeed;
-                                turnSpeed = turnSpeed;
                             }
                             if (Application.loadedLevelName == "Help")
                             {
