@@ -182,10 +182,9 @@ public class Plyer_Control : MonoBehaviour
         }
 
     }
-    IEnumerator changeSpeed(float start0,float target)
+    IEnumerator changeSpeed(float start,float target)
     {
         float timer = 0;
-        float start = start0;
         while (timer < duration)
         {
             float progress = timer / duration;
