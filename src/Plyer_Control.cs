@@ -199,6 +199,6 @@ public class Plyer_Control : MonoBehaviour
 
     void rotateCam()
     {
-        iTween.RotateTo(mainCam, new Vector3(0, 0, (float)Random.Range(120,-120)), 2f);
+        iTween.RotateTo(mainCam, new Vector3(0, 0, Random.Range(120,-120)), 2f);
     }
 }
