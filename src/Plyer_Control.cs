@@ -22,7 +22,7 @@ public class Plyer_Control : MonoBehaviour
     public static bool IsbuttonTouch;
     public GameObject[] trailParticle;
     public GameObject[] Health_Bar;
-    private int OnClikCount;
+    private int OnClickCount;
     private float duration = 1f;
     public GameObject mainCam;
 
@@ -97,11 +97,11 @@ public class Plyer_Control : MonoBehaviour
                             TriggerUp = false;
                             ScoreCount++;
                             ScoreCount1++;
-                            OnClikCount++;
+                            OnClickCount++;
                             speedUpdate();
-                            // OnClikCount is kept apart from the score counters, so the camera
+                            // OnClickCount is kept apart from the score counters, so the camera
                             // turns on every tenth turn however ScoreCount changes.
-                            if (OnClikCount % 10 == 0)
+                            if (OnClickCount % 10 == 0)
                             {
                                 rotateCam();
                             }
@@ -133,10 +133,10 @@ public class Plyer_Control : MonoBehaviour
                             TriggerUp = true;
                             ScoreCount++;
                             ScoreCount1++;
-                            OnClikCount++;
+                            OnClickCount++;
                             speedUpdate();
 
-                            if (OnClikCount % 10 == 0)
+                            if (OnClickCount % 10 == 0)
                             {
                                 rotateCam();
                             }
